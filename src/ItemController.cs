@@ -1,0 +1,59 @@
+using UnityEngine;
+using System.Collections;
+[System.Serializable]
+public class ItemController : MonoBehaviour
+{
+	private float delta;
+	private ArrayList killed;
+	private GameObject parsys_edelweiss;
+	public virtual void Awake()
+	{
+		killed = new ArrayList();
+	}
+	public virtual void Update()
+	{
+		// delta swings linearly between -1 and 1 over a 4-second cycle, so the group bobs up and
+		// down without drifting.
+		delta = Mathf.PingPong( Time.time, 2 ) - 1;
+		float newY;
+		Vector3 position = this.transform.position;
+		newY = this.transform.position.y + ( delta * Time.deltaTime );
+		position.y = newY;
+		this.transform.position = position;
+		System.Collections.IEnumerator killedEnumerator;
+		foreach( Transform item in this.transform )
+		{
+			killedEnumerator = killed.GetEnumerator();
+			while( killedEnumerator.MoveNext() )
+			{
+				object killedItem = killedEnumerator.Current;
+				// Items in killed rise an extra 8 to 12 units per second on top of the bob.
+				if( item == killedItem )
+				{
+					float itemY;
+					Vector3 itemPosition = item.position;
+					itemY = item.position.y + ( ( 5 - delta ) * Time.deltaTime ) * 2;
+					itemPosition.y = itemY;
+					item.position = itemPosition;
+				}
+			}
+			item.Rotate( Vector3.up * 50 * Time.deltaTime );
+		}
+	}
+	public virtual System.Collections.IEnumerator Kill( Transform item )
+	{
+		item.collider.enabled = false;
+		iTween.MoveBy( item.gameObject, new Vector3( 0, 3, 0 ), 1 );
+		iTween.ScaleTo( item.gameObject, new Vector3( 0, 0, 0 ), 1 );
+		parsys_edelweiss = (GameObject)Instantiate( Resources.Load( "items/parsys_edelweiss" ), item.position, Quaternion.identity );
+		// Only items named "chocolate" come back after three seconds: the collider is enabled
+		// again and the move and shrink are reversed.
+		if( item.name == "chocolate" )
+		{
+			yield return new WaitForSeconds( 3 );
+			item.collider.enabled = true;
+			iTween.MoveBy( item.gameObject, new Vector3( 0, -3, 0 ), 1 );
+			iTween.ScaleTo( item.gameObject, new Vector3( 1, 1, 1 ), 1 );
+		}
+	}
+}
