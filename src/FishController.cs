@@ -20,8 +20,7 @@ public class FishController : MonoBehaviour
 		startX = this.transform.position.x;
 		startY = this.transform.position.y;
 		startZ = this.transform.position.z;
-		// currentY starts at zero, so the first frame puts the fish at world height zero rather
-		// than its start height.
+		currentY = startY;
 		currentSpeed = speed;
 	}
 	public virtual void Update()

@@ -2,20 +2,33 @@ using UnityEngine;
 [System.Serializable]
 public class GameCenter : MonoBehaviour
 {
+	// the leaderboard's id, a setting of the scene
+	public string leaderboardID;
 	/// <summary>
-	/// Every member is empty, so Start calling DoLeaderboard has no effect.
+	/// Start signs the local user in; on success the saved score is reported to the leaderboard.
 	/// </summary>
 	public virtual void DoLeaderboard()
 	{
+		Social.localUser.Authenticate( ProcessAuthentication );
 	}
 	public virtual void ProcessAuthentication( bool success )
 	{
+		if( success )
+		{
+			reportScoreToBoard();
+		}
+		else
+		{
+			print( "Failed to authenticate" );
+		}
 	}
 	public virtual void reportScoreToBoard()
 	{
+		Social.ReportScore( PlayerPrefs.GetInt( "leaderboard_data" ), leaderboardID, ReportScore );
 	}
 	public virtual void ReportScore( bool success )
 	{
+		print( success ? "Reported score successfully" : "Failed to report score" );
 	}
 	public virtual void Start()
 	{

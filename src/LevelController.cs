@@ -148,7 +148,7 @@ public class LevelController : MonoBehaviour
 		}
 		if( unlockApple != 0 )
 		{
-			unlockText = ( ( lang != 0 ) ? ( unlockText + "FIND " + unlockApple + " APPLES\nTO UNLOCK!" ) : ( unlockText + "FINDE " + unlockApple + " Ã\u0084PFEL\nZUM FREISPIELEN!" ) );
+			unlockText = ( ( lang != 0 ) ? ( unlockText + "FIND " + unlockApple + " APPLES\nTO UNLOCK!" ) : ( unlockText + "FINDE " + unlockApple + " ÄPFEL\nZUM FREISPIELEN!" ) );
 		}
 		if( ( level == 7 ) && !LevelLoader.unlockGame )
 		{

@@ -3,6 +3,7 @@ using System.Collections;
 
 [System.Serializable]
 public class Menu : MonoBehaviour {
+	public const string product = "com.minedex.eigernordwand.1472003203"; // the full game
 	public float alpha;
 	private bool canTouch;
 	private int resFactor;
@@ -396,8 +397,8 @@ public class Menu : MonoBehaviour {
 							
 							// A purchase starts only when no purchase of this product is recorded.
 							// Otherwise the tap only logs a message.
-							if(Unibiller.GetPurchaseCount("com.minedex.eigernordwand.1472003203")== 0){
-								Unibiller.initiatePurchase("com.minedex.eigernordwand.1472003203");
+							if(Unibiller.GetPurchaseCount(product)== 0){
+								Unibiller.initiatePurchase(product);
 								print("buy it");
 							}
 							else{

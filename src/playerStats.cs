@@ -123,7 +123,8 @@ public class PlayerStats : MonoBehaviour{
 		
 		//<---------
 		
-	
+		// the level that the map started
+		currentLevel = PlayerPrefs.GetInt("currentLevel", 1);
 		targetTime = PlayerPrefs.GetInt("targetTime"+(currentLevel-1), 0);
 		targetPoints = PlayerPrefs.GetInt("targetPoints"+(currentLevel-1), 0);
 		
@@ -248,6 +249,12 @@ public class PlayerStats : MonoBehaviour{
 			
 			// take two lifes
 			SubtractLife(2);
+		}
+		
+		// apple
+		else if(col_tag == "apple") {
+			AppleFound();
+			StartCoroutine(itemController.Kill(item.transform));
 		}
 		
 		// deathzone
@@ -377,9 +384,9 @@ public class PlayerStats : MonoBehaviour{
 		// save time and points
 		if(PlayerPrefs.GetInt("currentPoints"+(currentLevel-1), 0) < points)
 			PlayerPrefs.SetInt("currentPoints"+(currentLevel-1), points);
-		// A stored 0 counts as no record, so the first finish writes the value from
-		// GetCurrentTime, the floored remaining seconds.
-		if(PlayerPrefs.GetInt("currentTime"+(currentLevel-1), 0) > GetCurrentTime() || PlayerPrefs.GetInt("currentTime"+(currentLevel-1), 0) == 0)
+		// The most seconds left is kept. A stored 0 counts as no record, so the first finish
+		// writes the value from GetCurrentTime, the floored remaining seconds.
+		if(PlayerPrefs.GetInt("currentTime"+(currentLevel-1), 0) < GetCurrentTime() || PlayerPrefs.GetInt("currentTime"+(currentLevel-1), 0) == 0)
 			PlayerPrefs.SetInt("currentTime"+(currentLevel-1), (int)GetCurrentTime());
 		
 		
@@ -387,6 +394,7 @@ public class PlayerStats : MonoBehaviour{
 			PlayerPrefs.SetInt("apple"+(currentLevel-1), 1);
 		
 		PlayerPrefs.SetInt("played"+(currentLevel-1), 1);
+		PlayerPrefs.SetInt("leaderboard_data", (int)GetCurrentTime()); // this run's score
 		PlayerPrefs.SetInt("lastLevel", currentLevel-1);
 		
 		print("save and exit");
