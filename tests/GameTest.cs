@@ -40,6 +40,11 @@ public abstract class GameTest : IDisposable
 	protected static GameObject Player { get { return GameObject.Find("tell_player"); } }
 	protected static PlayerStats Stats { get { return Player.GetComponent<PlayerStats>(); } }
 	protected static T Get<T>(string name) where T : Component { return GameObject.Find(name).GetComponent<T>(); }
-	protected static string Text(string path) { return GameObject.Find(path.Split('/')[0]).transform.Find(path.Substring(path.IndexOf('/') + 1)).gameObject.GetComponent<GUIText>().text; }
+	protected static string Text(string path)
+	{
+		string[] parts = path.Split('/', 2);
+		Transform t = GameObject.Find(parts[0]).transform;
+		return (parts.Length > 1 ? t.Find(parts[1]) : t).gameObject.GetComponent<GUIText>().text;
+	}
 	protected static Transform MenuPart(string path) { return GameObject.Find("menu(Clone)").transform.Find(path); }
 }
