@@ -9,7 +9,8 @@ using UnityEngine;
 //   key K, release K                  a key held, and let go
 //   meet NAME                         the player meets the named object
 //   type TEXT                         text typed into the field that was touched
-//   show                              the scene, GUI texts and textures, the player, and PlayerPrefs
+//   show                              the scene, GUI texts and textures, objects made from prefabs, the player
+//                                     and PlayerPrefs
 // The first argument is the PlayerPrefs file (game.prefs by default).
 public static class Program
 {
@@ -59,6 +60,8 @@ public static class Program
 			Console.WriteLine("text " + Path(t) + ": " + t.text.Replace("\n", " | "));
 		foreach (GUITexture t in UnityEngine.Object.FindObjectsOfType(typeof(GUITexture)))
 			Console.WriteLine("texture " + Path(t) + ": " + (t.texture ? t.texture.name : "none") + " at " + t.transform.position + " alpha " + t.color.a.ToString("F2", CultureInfo.InvariantCulture));
+		foreach (Transform t in UnityEngine.Object.FindObjectsOfType(typeof(Transform)))
+			if (!t.parent && t.name.EndsWith("(Clone)")) Console.WriteLine("object " + t.name + " at " + t.position);
 		GameObject player = GameObject.Find("tell_player");
 		if (player) Console.WriteLine("player at " + player.transform.position + " life " + player.GetComponent<PlayerStats>().GetLife());
 		Console.WriteLine("prefs " + string.Join(" ", PlayerPrefs.All().Select(p => p.Key + "=" + p.Value)));

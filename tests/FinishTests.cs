@@ -1,4 +1,3 @@
-using System.Net.Http;
 using UnityEngine;
 using Xunit;
 
@@ -32,11 +31,11 @@ public class FinishTests : GameTest
 		PlayLevel();
 		Run("meet finish", "wait 0.1", "tap 30 27", "type tester", "tap 80 28", "wait 1");
 		Assert.Equal("level1", Application.loadedLevelName);
-		Assert.DoesNotContain("tester", new HttpClient().GetStringAsync("http://localhost:8765/").Result);
+		Assert.DoesNotContain("tester", new WWW("http://localhost:8765/").text);
 
 		Run("tap 55 27", "type t@example.org", "tap 80 28", "wait 0.1");
 		Assert.Contains("tester\n", HSController.highscoreNames);
-		Assert.Contains("tester\t" + PlayerPrefs.GetInt("leaderboard_data"), new HttpClient().GetStringAsync("http://localhost:8765/").Result);
+		Assert.Contains("tester\t" + PlayerPrefs.GetInt("leaderboard_data"), new WWW("http://localhost:8765/").text);
 		Run("wait 1");
 		Assert.Equal("menu", Application.loadedLevelName);
 	}

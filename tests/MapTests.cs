@@ -68,4 +68,17 @@ public class MapTests : GameTest
 		Run("wait 0.1");
 		Assert.DoesNotContain("its the first time", log.ToString());
 	}
+
+	[Fact]
+	public void TheIntroFlightEndsInTheGameByItself()
+	{
+		OpenMap();
+		Run("tap 5 30", "wait 15");
+		Assert.False(Get<PlayerGUI>("tell_player").enabled);
+		Run("wait 1");
+		Assert.Contains("start game", log.ToString());
+		Assert.True(Get<InputController>("tell_player").enabled);
+		Assert.Equal(345, GameObject.Find("camera").transform.eulerAngles.x, 1);
+		Assert.Equal(-24, GameObject.Find("camera").transform.position.z, 1);
+	}
 }
