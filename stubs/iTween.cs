@@ -51,6 +51,13 @@ public class iTween : MonoBehaviour
 		return args.Contains(key) ? System.Convert.ToSingle(args[key]) : otherwise;
 	}
 
+	private bool Same(Hashtable others)
+	{
+		if (others.Count != args.Count) return false;
+		foreach (DictionaryEntry entry in args) if (!Equals(entry.Value, others[entry.Key])) return false;
+		return true;
+	}
+
 	private Vector3 Value
 	{
 		get
@@ -80,8 +87,7 @@ public class iTween : MonoBehaviour
 		}
 		else
 		{
-			to = args.Contains(kind) ? (Vector3)args[kind] : new Vector3(Number("x", from.x), Number("y", from.y), Number("z", from.z));
-			if (kind == "alpha") to = new Vector3(Number("alpha", from.x), 0, 0);
+			to = kind == "alpha" ? new Vector3(Number("alpha", from.x), 0, 0) : args.Contains(kind) ? (Vector3)args[kind] : new Vector3(Number("x", from.x), Number("y", from.y), Number("z", from.z));
 		}
 	}
 
@@ -90,7 +96,13 @@ public class iTween : MonoBehaviour
 		elapsed += Time.deltaTime;
 		float delay = Number("delay", 0), time = Number("time", 1);
 		if (elapsed < delay) return;
-		if (!running) Begin();
+		if (!running)
+		{
+			// As iTween does, a tween that starts while an identical one runs on the same object is dropped.
+			foreach (iTween other in FindObjectsOfType(typeof(iTween)))
+				if (other.running && other.gameObject == gameObject && other.kind == kind && other.by == by && Same(other.args)) { Destroy(this); return; }
+			Begin();
+		}
 		float p = Mathf.Clamp01((elapsed - delay) / time);
 		object ease = args["easetype"];
 		float eased = ease == null || (EaseType)ease == EaseType.linear ? p : (EaseType)ease == EaseType.easeInQuad ? p * p : -0.5f * (Mathf.Cos(Mathf.PI * p) - 1);

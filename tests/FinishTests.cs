@@ -48,6 +48,8 @@ public class FinishTests : GameTest
 		Run("meet storyEnd", "wait 2");
 		Assert.True(camera.transform.Find("parsys_bravo").gameObject.activeSelf);
 		Assert.False(camera.GetComponent<CameraController>().enabled);
-		Assert.True(camera.GetComponent<iTween>()); // the flight to z -28
+		Run("wait 79");
+		Assert.Equal(-28, camera.transform.position.z, 2);
+		Assert.Equal(2, log.ToString().Split("start game").Length - 1); // the touch, then the flight's end
 	}
 }

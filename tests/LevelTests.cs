@@ -150,5 +150,8 @@ public class LevelTests : GameTest
 		Assert.Equal(50, GameObject.Find("recordLine").transform.position.y);
 		Assert.False(GameObject.Find("board10"));
 		Assert.True(GameObject.Find("board100"));
+		Run("meet recordLine", "wait 2"); // it fades once the player passes it
+		Assert.Equal(0, GameObject.Find("recordLine").renderer.material.color.a);
+		Assert.DoesNotContain("Exception", log.ToString());
 	}
 }
