@@ -24,8 +24,9 @@ public class ShootLevel : MonoBehaviour{
 	}
 	
 	public void OnDisable () {
-		// Destroying or deactivating a child also calls OnDisable, so either one counts as a kill.
-		if(!isParent)
+		// Destroying or deactivating a child also calls OnDisable, so either one counts as a kill;
+		// unloading the scene does not.
+		if(!isParent && !Application.isLoadingLevel)
 			shootLevel.Kill();
 	}
 	

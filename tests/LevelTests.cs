@@ -91,6 +91,7 @@ public class LevelTests : GameTest
 
 		Run("tap 50 50", "wait 0.1", "tap 85 90", "wait 0.1", "tap 50 65", "wait 2");
 		Assert.Equal("menu", Application.loadedLevelName);
+		Assert.Equal(0, PlayerPrefs.GetInt("played0")); // the gnob still stood: leaving saves nothing
 	}
 
 	[Fact]

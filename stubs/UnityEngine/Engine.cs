@@ -198,7 +198,7 @@ namespace UnityEngine
 			if (b != null) Refresh(b);
 		}
 
-		// The scene's objects go without callbacks, as Unity unloads them; the next scene is made, then woken.
+		// The scene's objects go; the next scene is made, then woken.
 		internal static void Unload()
 		{
 			foreach (GameObject o in objects) { o.destroyed = true; foreach (Component c in o.components) c.destroyed = true; }
@@ -210,6 +210,8 @@ namespace UnityEngine
 		internal static void Load()
 		{
 			string name = pendingScene;
+			Application.isLoadingLevel = true;
+			foreach (Behaviour b in Live()) Kill(b); // Unity disables the old scene's objects as it unloads them
 			Unload();
 			Application.loadedLevelName = name;
 			Application.loadedLevel = Array.IndexOf(Host.levels, name);
@@ -219,6 +221,7 @@ namespace UnityEngine
 			finally { loading = false; }
 			foreach (GameObject o in objects.Where(o => o.transform.parent == null).ToList()) Activate(o);
 			foreach (GameObject o in objects.ToList()) SendMessage(o, "OnLevelWasLoaded", Application.loadedLevel);
+			Application.isLoadingLevel = false;
 		}
 	}
 
@@ -271,6 +274,7 @@ namespace UnityEngine
 	{
 		public static int loadedLevel { get; internal set; }
 		public static string loadedLevelName { get; internal set; }
+		public static bool isLoadingLevel { get; internal set; }
 		public static void LoadLevel(string name) { Engine.pendingScene = name; }
 		public static void LoadLevel(int index) { LoadLevel(Host.levels[index]); }
 		public static void OpenURL(string url) { Host.output.WriteLine("open url: " + url); }
