@@ -42,6 +42,7 @@ public class FishController : MonoBehaviour
 		if( startY > currentY )
 		{
 			currentSpeed = speed;
+			currentY = startY;
 			iTween.RotateTo( this.gameObject, new Vector3( 270, 90, 0 ), 0.1f );
 			StartCoroutine( Wait() );
 			this.transform.position = new Vector3( startX, startY, startZ );

@@ -141,6 +141,10 @@ public class LevelTests : GameTest
 
 		Run("down 25 20", "wait 0.5", "up", "key f", "wait 0.1", "release f");
 		Assert.Equal(0, Player.transform.position.x);
+
+		float lowest = 2;
+		for (int i = 0; i < 200; i++) { Run("wait 0.02"); lowest = System.Math.Min(lowest, GameObject.Find("fish").transform.position.y); }
+		Assert.Equal(2, lowest); // the fish lands at its start height and jumps again from there
 	}
 
 	[Fact]
