@@ -33,6 +33,7 @@ public class PlayerOverview : MonoBehaviour
 	
 	//transparency
 	private float zero = 0;
+	private float bZero = 0;
 	private float alpha;
 	private float bAlpha = 1;
 	
@@ -148,8 +149,7 @@ public class PlayerOverview : MonoBehaviour
 		if(alpha < 0.99f)
 		{
 			// The target is 0.5 while the loop runs until alpha is 0.99, so the condition stays
-			// true and SmoothDamp is called every frame. The zero velocity is shared with the
-			// bAlpha fade below.
+			// true and SmoothDamp is called every frame.
 			alpha = Mathf.SmoothDamp(alpha, 0.5f, ref zero, 0.1f);
 			Color backgroundColor = backgroundGUI.color;
 			backgroundColor.a = alpha;
@@ -161,7 +161,7 @@ public class PlayerOverview : MonoBehaviour
 		
 		if(bAlpha < 0.99f)
 		{
-			bAlpha = Mathf.SmoothDamp(bAlpha, 1, ref zero, 0.5f);
+			bAlpha = Mathf.SmoothDamp(bAlpha, 1, ref bZero, 0.5f);
 			Color blackColor = blackGUI.color;
 			blackColor.a = bAlpha;
 			blackGUI.color = blackColor;

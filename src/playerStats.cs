@@ -309,10 +309,11 @@ public class PlayerStats : MonoBehaviour{
 	/// wait.
 	/// </summary>
 	public IEnumerator WalkAway() {
-		enemyController.Patrouille(false);
+		EnemyController enemy = enemyController; // the enemy touched now, even if another is touched during the wait
+		enemy.Patrouille(false);
 		yield return new WaitForSeconds(1f);
 		if(lasthit + 0.5f < Time.time)
-			enemyController.Patrouille(true);
+			enemy.Patrouille(true);
 	}
 	
 	// adds lifes
