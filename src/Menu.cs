@@ -313,15 +313,15 @@ public class Menu : MonoBehaviour {
 				touchBack = SetTouch(screenWidth/100 * 70, screenWidth/100 * 100, screenHeight/100 * 0, screenHeight/100 * 30);
 				if(touchBack){
 					 
-					backGUI.texture = (Texture)backBtn[1];
+					backGUI.texture = backBtn[1];
 					if(!stillTouch){
 						 
-						backGUI.texture = (Texture)backBtn[0];
+						backGUI.texture = backBtn[0];
 						StartCoroutine(ChangeMenu("menu"));
 					 
 					}
 				}else{
-					backGUI.texture = (Texture)backBtn[0];
+					backGUI.texture = backBtn[0];
 				}
 				if(options){
 					 
@@ -352,22 +352,22 @@ public class Menu : MonoBehaviour {
 					}
 						 
 					if(touchSuisse){
-						suisseGUI.texture = (Texture)suisseBtn[1];
+						suisseGUI.texture = suisseBtn[1];
 						if(!stillTouch){
-						 	suisseGUI.texture = (Texture)suisseBtn[0];
+						 	suisseGUI.texture = suisseBtn[0];
 							StartCoroutine(ChangeMenu("suisse"));
 					 	}
 					}else{
-						suisseGUI.texture = (Texture)suisseBtn[0];
+						suisseGUI.texture = suisseBtn[0];
 					}
 					if(touchBritain){
-						britainGUI.texture = (Texture)britainBtn[1];
+						britainGUI.texture = britainBtn[1];
 						if(!stillTouch){
-							britainGUI.texture = (Texture)britainBtn[0];
+							britainGUI.texture = britainBtn[0];
 							StartCoroutine(ChangeMenu("britain"));
 						}
 					}else{
-						britainGUI.texture = (Texture)britainBtn[0];
+						britainGUI.texture = britainBtn[0];
 					}
 				}else if(info){
 					
@@ -376,21 +376,21 @@ public class Menu : MonoBehaviour {
 					supportRate = SetTouch(screenWidth/100 * 70, screenWidth/100 * 100, screenHeight/100 * 30, screenHeight/100 * 50);
 					 
 					if(touchRestore){
-						restoreGUI.texture = (Texture)restoreBtn[1];
+						restoreGUI.texture = restoreBtn[1];
 						if(!stillTouch){
-						 	restoreGUI.texture = (Texture)restoreBtn[0];
+						 	restoreGUI.texture = restoreBtn[0];
 							audio.PlayOneShot(button, effect);
 							
 							Unibiller.restoreTransactions();
 					 	}
 					}else{
-						restoreGUI.texture = (Texture)restoreBtn[0];
+						restoreGUI.texture = restoreBtn[0];
 					}
 					 
 					if(supportRate){
-						buyGUI.texture = (Texture)buyBtn[1];
+						buyGUI.texture = buyBtn[1];
 						if(!stillTouch){
-						 	buyGUI.texture = (Texture)buyBtn[0];
+						 	buyGUI.texture = buyBtn[0];
 							audio.PlayOneShot(button, effect);
 							
 							
@@ -408,21 +408,21 @@ public class Menu : MonoBehaviour {
 						
 					 	}
 					}else{
-						buyGUI.texture = (Texture)buyBtn[0];
+						buyGUI.texture = buyBtn[0];
 					}
 					
 					
 				}else if(credits){
 					touchRate = SetTouch(screenWidth/100 * 70, screenWidth/100 * 100, screenHeight/100 * 30, screenHeight/100 * 90);
 					if(touchRate){
-						rateGUI.texture = (Texture)rateBtn[1];
+						rateGUI.texture = rateBtn[1];
 						if(!stillTouch){
-						 	rateGUI.texture = (Texture)rateBtn[0];
+						 	rateGUI.texture = rateBtn[0];
 							audio.PlayOneShot(button, effect);
 							Application.OpenURL(urlRate);
 					 	}
 					}else{
-						rateGUI.texture = (Texture)rateBtn[0];
+						rateGUI.texture = rateBtn[0];
 					}
 				}
 				 
@@ -439,53 +439,53 @@ public class Menu : MonoBehaviour {
 				touchLink 		= SetTouch		(screenWidth/100 * 0, screenWidth/100 * 30, screenHeight/100 * 0, screenHeight/100 * 18);
 				
 				if(touchStart){
-					startGUI.texture = (Texture)startBtn[1];
+					startGUI.texture = startBtn[1];
 					if(!stillTouch){
 						StartCoroutine(ChangeMenu("start"));
 					}
 				}else{
-					startGUI.texture = (Texture)startBtn[0];
+					startGUI.texture = startBtn[0];
 				}
 				 
 				if(touchInfo){
-					infoGUI.texture = (Texture)infoBtn[1];
+					infoGUI.texture = infoBtn[1];
 					if(!stillTouch){
-						infoGUI.texture = (Texture)infoBtn[0];
+						infoGUI.texture = infoBtn[0];
 						StartCoroutine(ChangeMenu("info"));
 					}
 				}else{
-					infoGUI.texture = (Texture)infoBtn[0];
+					infoGUI.texture = infoBtn[0];
 				}
 				 
 				if(touchOptions){
-					optionsGUI.texture = (Texture)optionsBtn[1];
+					optionsGUI.texture = optionsBtn[1];
 					if(!stillTouch){
-						optionsGUI.texture = (Texture)optionsBtn[0];
+						optionsGUI.texture = optionsBtn[0];
 						StartCoroutine(ChangeMenu("options"));
 					}
 				}else{
-					optionsGUI.texture = (Texture)optionsBtn[0];
+					optionsGUI.texture = optionsBtn[0];
 				}
 				 
 				if(touchCredits){
-					creditsGUI.texture = (Texture)creditsBtn[1];
+					creditsGUI.texture = creditsBtn[1];
 					if(!stillTouch){
-						creditsGUI.texture = (Texture)creditsBtn[0];
+						creditsGUI.texture = creditsBtn[0];
 						StartCoroutine(ChangeMenu("credits"));
 					}
 				}else{
-					creditsGUI.texture = (Texture)creditsBtn[0];
+					creditsGUI.texture = creditsBtn[0];
 				}
 				 
 				if(touchLink){
-					linkGUI.texture = (Texture)linkBtn[1];
+					linkGUI.texture = linkBtn[1];
 					if(!stillTouch){
-						linkGUI.texture = (Texture)linkBtn[0];
+						linkGUI.texture = linkBtn[0];
 						audio.PlayOneShot(button, effect);
 						Application.OpenURL(url);
 					}
 				}else{
-					linkGUI.texture = (Texture)linkBtn[0];
+					linkGUI.texture = linkBtn[0];
 				}
 				 
 			}
@@ -544,7 +544,7 @@ public class Menu : MonoBehaviour {
 		 	
 			p = menuScreen.position; p.y = 0; menuScreen.position = p;
 			c = backGUI.color; c.a = 0; backGUI.color = c;
-			bgGUI.texture = (Texture)menuBG[0];
+			bgGUI.texture = menuBG[0];
 		 	
 		}else if(type == "start"){
 			// Loading the level ends this scene, so the fade-in below is never reached for
@@ -565,7 +565,7 @@ public class Menu : MonoBehaviour {
 			info = true;
 		 	
 			p = infoScreen.position; p.y = 0; infoScreen.position = p;
-			bgGUI.texture = (Texture)menuBG[1];
+			bgGUI.texture = menuBG[1];
 			
 			c = buyGUI.color; c.a = 1; buyGUI.color = c;
 				 
@@ -575,12 +575,12 @@ public class Menu : MonoBehaviour {
 		 	
 		}else if(type == "options"){
 			options = true;
-			bgGUI.texture = (Texture)menuBG[2];
+			bgGUI.texture = menuBG[2];
 		 	
 			p = optionsScreen.position; p.y = 0; optionsScreen.position = p;
 		}else if(type == "credits"){
 			credits = true;
-			bgGUI.texture = (Texture)menuBG[3];
+			bgGUI.texture = menuBG[3];
 			c = rateGUI.color; c.a = 1; rateGUI.color = c;
 		}
 			 

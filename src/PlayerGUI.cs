@@ -61,15 +61,15 @@ public class PlayerGUI : MonoBehaviour
 		controllerButtonJump = new Texture2D[2];
 		controllerButtonShoot = new Texture2D[2];
 
-		controllerButtonLeft[0] = (Texture2D)Resources.Load("playerGUI/button_left", typeof(Texture2D)) as Texture2D;
-		controllerButtonRight[0] = (Texture2D)Resources.Load("playerGUI/button_right", typeof(Texture2D)) as Texture2D;
-		controllerButtonJump[0] = (Texture2D)Resources.Load("playerGUI/button_jump", typeof(Texture2D))as Texture2D;
-		controllerButtonShoot[0] = (Texture2D)Resources.Load("playerGUI/button_shoot", typeof(Texture2D))as Texture2D;
+		controllerButtonLeft[0] = (Texture2D)Resources.Load("playerGUI/button_left", typeof(Texture2D));
+		controllerButtonRight[0] = (Texture2D)Resources.Load("playerGUI/button_right", typeof(Texture2D));
+		controllerButtonJump[0] = (Texture2D)Resources.Load("playerGUI/button_jump", typeof(Texture2D));
+		controllerButtonShoot[0] = (Texture2D)Resources.Load("playerGUI/button_shoot", typeof(Texture2D));
 		
-		controllerButtonLeft[1] = (Texture2D)Resources.Load("playerGUI/button_left_active", typeof(Texture2D)) as Texture2D;
-		controllerButtonRight[1] = (Texture2D)Resources.Load("playerGUI/button_right_active", typeof(Texture2D)) as Texture2D;
-		controllerButtonJump[1] = (Texture2D)Resources.Load("playerGUI/button_jump_active", typeof(Texture2D)) as Texture2D;
-		controllerButtonShoot[1] = (Texture2D)Resources.Load("playerGUI/button_shoot_active", typeof(Texture2D)) as Texture2D;
+		controllerButtonLeft[1] = (Texture2D)Resources.Load("playerGUI/button_left_active", typeof(Texture2D));
+		controllerButtonRight[1] = (Texture2D)Resources.Load("playerGUI/button_right_active", typeof(Texture2D));
+		controllerButtonJump[1] = (Texture2D)Resources.Load("playerGUI/button_jump_active", typeof(Texture2D));
+		controllerButtonShoot[1] = (Texture2D)Resources.Load("playerGUI/button_shoot_active", typeof(Texture2D));
 		
 		Instantiate(Resources.Load("playerGUI/playerGUI"), Vector3.zero, Quaternion.identity);
 		Instantiate(Resources.Load("playerGUI/tex_guiTop"), new Vector3(0.5f, 0.91f, -0.5f), Quaternion.identity);
@@ -150,14 +150,14 @@ public class PlayerGUI : MonoBehaviour
 	{
 		//change button
 		buttonLeft.texture = inputController.GetOutputX() != -1 ? 
-				controllerButtonLeft[0] as Texture2D : controllerButtonLeft[1] as Texture2D;
+				controllerButtonLeft[0] : controllerButtonLeft[1];
 		buttonRight.texture = inputController.GetOutputX() != 1 ? 
-				controllerButtonRight[0] as Texture2D : controllerButtonRight[1] as Texture2D;
+				controllerButtonRight[0] : controllerButtonRight[1];
 		
 		buttonShoot.texture = !inputController.GetOutputShoot() ? 
-				controllerButtonShoot[0] as Texture2D : controllerButtonShoot[1] as Texture2D;
+				controllerButtonShoot[0] : controllerButtonShoot[1];
 		buttonJump.texture = !inputController.GetOutputJump() ? 
-				controllerButtonJump[0] as Texture2D : controllerButtonJump[1] as Texture2D;
+				controllerButtonJump[0] : controllerButtonJump[1];
 		
 		//set texttexts
 		bolts.text = playerStats.GetBolts().ToString();

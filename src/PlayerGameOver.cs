@@ -72,11 +72,11 @@ public class PlayerGameOver : MonoBehaviour
 
 		
 		//Load Textures
-		menuBtn[0] = (Texture2D)Resources.Load("playerMenu/button_menu", typeof(Texture2D)) as Texture2D;
+		menuBtn[0] = (Texture2D)Resources.Load("playerMenu/button_menu", typeof(Texture2D));
 		restartBtn[0] = (lang != 0 ? 
 		                 Resources.Load("playerMenu/button_restart_en", typeof(Texture2D)) as Texture2D :
 		                 Resources.Load("playerMenu/button_restart", typeof(Texture2D)) as Texture2D);
-		menuBtn[1] = (Texture2D)Resources.Load("playerMenu/button_menu_active", typeof(Texture2D)) as Texture2D;
+		menuBtn[1] = (Texture2D)Resources.Load("playerMenu/button_menu_active", typeof(Texture2D));
 		restartBtn[1] = (lang != 0 ? 
 		                 Resources.Load("playerMenu/button_restart_en_active", typeof(Texture2D)) as Texture2D :
 		                 Resources.Load("playerMenu/button_restart_active", typeof(Texture2D)) as Texture2D);

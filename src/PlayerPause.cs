@@ -81,8 +81,8 @@ public class PlayerPause : MonoBehaviour{
 		
 		// On first activation OnEnable runs before Start, so restart and back already point at the
 		// new pause objects when the idle textures are set here.
-		restart.texture = (Texture2D)restartBtn[0];
-		back.texture = (Texture2D)backBtn[0];
+		restart.texture = restartBtn[0];
+		back.texture = backBtn[0];
 	}
 	
 	
@@ -134,27 +134,27 @@ public class PlayerPause : MonoBehaviour{
 			
 			if(touchMenu)
 			{
-				menu.texture = (Texture2D)menuBtn[1];
+				menu.texture = menuBtn[1];
 				if(!stillTouch)
 					StartCoroutine(Menu("level"));
 			}
-			else menu.texture = (Texture2D)menuBtn[0];
+			else menu.texture = menuBtn[0];
 			
 			if(touchRestart)
 			{
-				restart.texture = (Texture2D)restartBtn[1];
+				restart.texture = restartBtn[1];
 				if(!stillTouch)
 					StartCoroutine(Menu("restart"));
 			}	
-			else restart.texture = (Texture2D)restartBtn[0];	
+			else restart.texture = restartBtn[0];	
 			
 			if(touchBack)
 			{
-				back.texture = (Texture2D)backBtn[1];
+				back.texture = backBtn[1];
 				if(!stillTouch)
 					StartCoroutine(Menu("back"));
 			}	
-			else back.texture = (Texture2D)backBtn[0];
+			else back.texture = backBtn[0];
 			
 		}
 		
@@ -179,14 +179,14 @@ public class PlayerPause : MonoBehaviour{
 		Time.timeScale = 1;
 		
 	   	if(type == "level"){
-			menu.texture = (Texture2D)menuBtn[0];
+			menu.texture = menuBtn[0];
 			black.texture = (Texture2D)Resources.Load("level/black");	
 			bAlpha = 0;	
 			yield return new WaitForSeconds(1.5f);
 			Application.LoadLevel("menu");
 		}
 		if(type == "restart"){
-			restart.texture = (Texture2D)restartBtn[0];
+			restart.texture = restartBtn[0];
 			black.texture = (Texture2D)(lang==0 ? Resources.Load("level/laden_1") : Resources.Load("level/laden_1_en"));	
 			bAlpha = 0;
 			yield return new WaitForSeconds(1.5f);
@@ -194,7 +194,7 @@ public class PlayerPause : MonoBehaviour{
 		} 
 		if(type == "back")
 		{
-			back.texture = (Texture2D)backBtn[0];
+			back.texture = backBtn[0];
 			Vector3 guiPos = playerGUI.position;
 			guiPos.y = 0;
 			playerGUI.position = guiPos;
