@@ -89,10 +89,8 @@ public class EnemyController : MonoBehaviour
 		{
 			t += Time.deltaTime * 2.0f;
 			currentAngle = (int)Mathf.Lerp( startAngle, targetAngle, t );
-			int y;
 			Vector3 rotation = this.transform.eulerAngles;
-			y = currentAngle;
-			rotation.y = y;
+			rotation.y = currentAngle;
 			this.transform.eulerAngles = rotation;
 			yield return null;
 		}

@@ -27,10 +27,8 @@ public class FishController : MonoBehaviour
 	{
 		if( !isWaiting )
 		{
-			float newY;
 			Vector3 position = this.transform.position;
-			newY = currentY;
-			position.y = newY;
+			position.y = currentY;
 			this.transform.position = position;
 			currentY += currentSpeed;
 			// The fish rises by currentSpeed each frame and slows by gravity, e.g. 0.5 then 0.49,

@@ -15,25 +15,18 @@ public class ItemController : MonoBehaviour
 		// delta swings linearly between -1 and 1 over a 4-second cycle, so the group bobs up and
 		// down without drifting.
 		delta = Mathf.PingPong( Time.time, 2 ) - 1;
-		float newY;
 		Vector3 position = this.transform.position;
-		newY = this.transform.position.y + ( delta * Time.deltaTime );
-		position.y = newY;
+		position.y += delta * Time.deltaTime;
 		this.transform.position = position;
-		System.Collections.IEnumerator killedEnumerator;
 		foreach( Transform item in this.transform )
 		{
-			killedEnumerator = killed.GetEnumerator();
-			while( killedEnumerator.MoveNext() )
+			foreach( object killedItem in killed )
 			{
-				object killedItem = killedEnumerator.Current;
 				// Items in killed rise an extra 8 to 12 units per second on top of the bob.
 				if( item == killedItem )
 				{
-					float itemY;
 					Vector3 itemPosition = item.position;
-					itemY = item.position.y + ( ( 5 - delta ) * Time.deltaTime ) * 2;
-					itemPosition.y = itemY;
+					itemPosition.y += ( 5 - delta ) * Time.deltaTime * 2;
 					item.position = itemPosition;
 				}
 			}
