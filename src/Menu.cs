@@ -26,7 +26,7 @@ public class Menu : MonoBehaviour {
 	private bool touchRate;
 	private bool touchSuisse;
 	private bool touchBritain;
-	private bool supportRate;
+	private bool touchBuy;
 	private bool touchRestore;
 	
 	private Texture2D[] menuBG;
@@ -373,7 +373,7 @@ public class Menu : MonoBehaviour {
 					
 					touchRestore = SetTouch(screenWidth/100 * 0, screenWidth/100 * 30, screenHeight/100 * 0, screenHeight/100 * 29);
 					 
-					supportRate = SetTouch(screenWidth/100 * 70, screenWidth/100 * 100, screenHeight/100 * 30, screenHeight/100 * 50);
+					touchBuy = SetTouch(screenWidth/100 * 70, screenWidth/100 * 100, screenHeight/100 * 30, screenHeight/100 * 50);
 					 
 					if(touchRestore){
 						restoreGUI.texture = restoreBtn[1];
@@ -387,7 +387,7 @@ public class Menu : MonoBehaviour {
 						restoreGUI.texture = restoreBtn[0];
 					}
 					 
-					if(supportRate){
+					if(touchBuy){
 						buyGUI.texture = buyBtn[1];
 						if(!stillTouch){
 						 	buyGUI.texture = buyBtn[0];

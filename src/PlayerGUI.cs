@@ -28,7 +28,7 @@ public class PlayerGUI : MonoBehaviour
 	private Texture2D[] controllerButtonJump;
 	private Texture2D[] controllerButtonShoot;
 	
-	private float zero = 0;
+	private float alphaVelocity = 0;
 	private bool visible;
 	private float alpha = 0.5f;
 	
@@ -191,7 +191,7 @@ public class PlayerGUI : MonoBehaviour
 			{
 				// SmoothDamp never quite reaches 0, so the fade stops at the 0.01 threshold and
 				// the overlay is then destroyed.
-				alpha = Mathf.SmoothDamp(alpha, 0f, ref zero, 0.5f);
+				alpha = Mathf.SmoothDamp(alpha, 0f, ref alphaVelocity, 0.5f);
 				Color blackColor = black.color;
 				blackColor.a = alpha;
 				black.color = blackColor;

@@ -31,7 +31,7 @@ public class PlayerGameOver : MonoBehaviour
 	private float startTime;
 	
 	//transparency
-	private float zero = 0;
+	private float bAlphaVelocity = 0;
 	private float bAlpha = 0.5f;
 	
 	//lang
@@ -139,7 +139,7 @@ public class PlayerGameOver : MonoBehaviour
 		//fade in backgrund
 		if(bAlpha < 0.49f)
 		{
-			bAlpha = Mathf.SmoothDamp(bAlpha, 0.5f, ref zero, 0.5f);
+			bAlpha = Mathf.SmoothDamp(bAlpha, 0.5f, ref bAlphaVelocity, 0.5f);
 			Color blackColor = black.color;
 			blackColor.a = bAlpha;
 			black.color = blackColor;

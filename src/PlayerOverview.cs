@@ -32,8 +32,8 @@ public class PlayerOverview : MonoBehaviour
 	private string appleParsed;
 	
 	//transparency
-	private float zero = 0;
-	private float bZero = 0;
+	private float alphaVelocity = 0;
+	private float bAlphaVelocity = 0;
 	private float alpha;
 	private float bAlpha = 1;
 	
@@ -150,7 +150,7 @@ public class PlayerOverview : MonoBehaviour
 		{
 			// The target is 0.5 while the loop runs until alpha is 0.99, so the condition stays
 			// true and SmoothDamp is called every frame.
-			alpha = Mathf.SmoothDamp(alpha, 0.5f, ref zero, 0.1f);
+			alpha = Mathf.SmoothDamp(alpha, 0.5f, ref alphaVelocity, 0.1f);
 			Color backgroundColor = backgroundGUI.color;
 			backgroundColor.a = alpha;
 			backgroundGUI.color = backgroundColor;
@@ -161,7 +161,7 @@ public class PlayerOverview : MonoBehaviour
 		
 		if(bAlpha < 0.99f)
 		{
-			bAlpha = Mathf.SmoothDamp(bAlpha, 1, ref bZero, 0.5f);
+			bAlpha = Mathf.SmoothDamp(bAlpha, 1, ref bAlphaVelocity, 0.5f);
 			Color blackColor = blackGUI.color;
 			blackColor.a = bAlpha;
 			blackGUI.color = blackColor;

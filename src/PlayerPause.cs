@@ -33,7 +33,7 @@ public class PlayerPause : MonoBehaviour{
 	
 	// style the menu
 	private float startTime; // black.alpha starts here
-	private float zero; // stuff needed for SmoothDamp -> smoothing the fade in
+	private float bAlphaVelocity; // stuff needed for SmoothDamp -> smoothing the fade in
 	private float bAlpha = 0.5f; // alphas value for the black overlay
 	private int lang; // language
 	
@@ -161,7 +161,7 @@ public class PlayerPause : MonoBehaviour{
 		// fade in black overlay
 		if(bAlpha < 0.49f)
 		{
-			bAlpha = Mathf.SmoothDamp(bAlpha, 0.5f, ref zero, 0.5f);
+			bAlpha = Mathf.SmoothDamp(bAlpha, 0.5f, ref bAlphaVelocity, 0.5f);
 			Color blackColor = black.color;
 			blackColor.a = bAlpha;
 			black.color = blackColor;
