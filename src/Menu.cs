@@ -263,8 +263,6 @@ public class Menu : MonoBehaviour {
 		startGUI = (GUITexture)menuScreen.Find("start").GetComponent(typeof(GUITexture));
 		 	
 		 
-		linkGUI = (GUITexture)menuScreen.Find("link").GetComponent(typeof(GUITexture));
-		 
 		suisseGUI = (GUITexture)optionsScreen.Find("suisse").GetComponent(typeof(GUITexture));
 		britainGUI = (GUITexture)optionsScreen.Find("britain").GetComponent(typeof(GUITexture));
 		 	
@@ -642,6 +640,4 @@ public class Menu : MonoBehaviour {
 		 
 		 
 	}
-	/**********************************************************/
-	public virtual void  Main () {}
 }
